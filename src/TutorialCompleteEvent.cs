@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks the end of the tutorial; the same event name goes to all three services.
+/// </summary>
+public class TutorialCompleteEvent : IAnalyticEvent
+{
+    #region IAnalyticEvent implementation
+
+    const string AdjustToken = "ADJUST_TOKEN_TUTORIAL_COMPLETE";
+
+	public string EventName
+    {
+        get {return "tutorial_complete"; }
+    }
+
+	public void SendEvent()
+	{
+		try
+		{
+            // Each service is in its own try block so one failing SDK does not stop the others.
+            AppMetrica.Instance.ReportEvent(EventName);
+		}
+		catch(System.Exception e)
+		{
+			UnityEngine.Debug.LogError(this.ToString() + ", " + e.ToString());
+		}
+
+		try
+		{
+            FB.AppEvents.LogEvent(EventName, null, null);
+		}
+		catch(System.Exception e)
+		{
+			UnityEngine.Debug.LogError(this.ToString() + ", " + e.ToString());
+		}
+
+		try
+		{
+            com.adjust.sdk.AdjustEvent adjustEvent = new com.adjust.sdk.AdjustEvent(AdjustToken);
+			com.adjust.sdk.Adjust.trackEvent(adjustEvent);
+		}
+		catch(System.Exception e)
+		{
+			UnityEngine.Debug.LogError(this.ToString() + ", " + e.ToString());
+		}
+	}
+
+    #endregion
+}
