@@ -42,9 +42,8 @@ public class OnTheRunSpinGameManager : Manager<OnTheRunSpinGameManager> {
 				}
 				break;
 			case SpinPrizes.Precious:
-				// Only 1 and 2 award anything here, so a Precious spin gives nothing half the time
-				// (rolls 3 and 4).
-				rnd = UnityEngine.Random.Range(1,5);
+				// rnd is 1 or 2, one for each of the two prizes.
+				rnd = UnityEngine.Random.Range(1,3);
 				switch (rnd){
 					case 1: PlayerPersistentData.Instance.Diamonds+= 25; break;
 					case 2: OnTheRunFuelManager.Instance.Fuel+=10; break;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using MiniJSON;
 using System;
 using System.Collections.Generic;
@@ -33,7 +32,7 @@ public class TestIAV : MonoBehaviour
 
     private string PARSE_IAV_APP_KEY = "YOUR_PARSE_APP_ID";
     private string PARSE_IAV_REST_API_KEY = "YOUR_PARSE_REST_API_KEY";
-    private string PARSE_IAV_URL = "https://validation-server.example:40791/validate";
+    private string PARSE_IAV_URL = Environment.GetEnvironmentVariable("PARSE_IAV_URL") ?? "https://validation-server.example:40791/validate";
 
     /// <summary>
     /// Headers are built in Awake so they exist before Start calls Validate.

@@ -16,11 +16,11 @@ public class UIMark : MonoBehaviour
     }
 
     /// <summary>
-    /// Both pictures receive the same state.
+    /// The active picture shows the state and the inactive picture the opposite.
     /// </summary>
     public void SetMarkActive(bool active)
     {
         activeObj.SetActive(active);
-        inactiveObj.SetActive(active);
+        inactiveObj.SetActive(!active);
     }
 }

@@ -47,9 +47,8 @@ public class WatchVideoForBoosterEvent : IAnalyticEvent
 		try 
 		{
 			Dictionary<string, object> eventParameters = new Dictionary<string, object>();
-			// AppMetrica receives the key "targets" with the value "booster", which differ from
-			// the devtodev key and value above.
-			eventParameters.Add("targets", "booster");
+			// AppMetrica receives the key "target", as its siblings do, with the value "booster".
+			eventParameters.Add("target", "booster");
 			
 			AppMetrica.Instance.ReportEvent(EventName, eventParameters);
 		} 

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OnTheRunFuelManager : Singleton<OnTheRunFuelManager>
+{
+    public int Fuel;
+
+    void Awake()
+    {
+        Fuel = OnTheRunDataLoader.Instance.Data.startFuel;
+    }
+}

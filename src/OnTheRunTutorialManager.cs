@@ -1,0 +1,8 @@
+public class OnTheRunTutorialManager
+{
+    public enum TutorialType
+    {
+        Driving,
+        Garage
+    }
+}

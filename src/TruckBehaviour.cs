@@ -1,0 +1,8 @@
+public class TruckBehaviour
+{
+    public enum TrasformType
+    {
+        Truck,
+        Tank
+    }
+}

@@ -1,0 +1,4 @@
+public enum eAchievementType
+{
+    MAX_OUT_CAR
+}

@@ -1,0 +1,6 @@
+public enum eCurrentAppStore
+{
+    GooglePlay,
+    AmazonApps,
+    SamsungApps
+}

@@ -1,0 +1,6 @@
+public enum eSocialNetwork
+{
+    FB,
+    VK,
+    Social
+}
