@@ -23,7 +23,7 @@ public class OnTheRunFacebookManager : MonoBehaviour
 
     IEnumerator Answer(Action callback)
     {
-        yield return null;
+        yield return new WaitForSeconds(0.5f);
         if (callback != null)
             callback();
     }

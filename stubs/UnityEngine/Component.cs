@@ -66,14 +66,12 @@ namespace UnityEngine
 
         public void SetParent(Transform newParent)
         {
-            bool wasActive = gameObject.activeInHierarchy;
             if (m_parent != null)
                 m_parent.m_children.Remove(this);
             m_parent = newParent;
             if (newParent != null)
                 newParent.m_children.Add(this);
-            if (gameObject.activeInHierarchy != wasActive)
-                gameObject.ActivationChanged(!wasActive);
+            gameObject.SyncActivation();
         }
 
         public Transform GetChild(int index)
@@ -117,6 +115,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool m_awoken;
+        internal bool m_enabled;
         internal bool m_started;
 
         internal void DoAwake()
@@ -125,12 +124,6 @@ namespace UnityEngine
                 return;
             m_awoken = true;
             Messages.Callback(this, "Awake");
-        }
-
-        internal void DoEnable()
-        {
-            PlayerLoop.s_behaviours.Add(this);
-            Messages.Callback(this, "OnEnable");
         }
 
         /// <summary>The first step runs at once, up to its first yield.</summary>

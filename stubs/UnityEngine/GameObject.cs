@@ -59,18 +59,18 @@ namespace UnityEngine
             var component = Activator.CreateInstance<T>();
             component.m_gameObject = this;
             m_components.Add(component);
-            var behaviour = component as MonoBehaviour;
-            if (behaviour != null && activeInHierarchy)
-            {
-                behaviour.DoAwake();
-                behaviour.DoEnable();
-            }
+            SyncActivation();
             return component;
         }
 
         public T GetComponent<T>()
         {
             return m_components.OfType<T>().FirstOrDefault();
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return m_components.OfType<T>().ToArray();
         }
 
         /// <summary>Depth first over this object and its active children.</summary>
@@ -99,32 +99,36 @@ namespace UnityEngine
         {
             if (m_activeSelf == value)
                 return;
-            bool wasActive = activeInHierarchy;
             m_activeSelf = value;
-            if (activeInHierarchy != wasActive)
-                ActivationChanged(!wasActive);
+            SyncActivation();
         }
 
-        internal void ActivationChanged(bool nowActive)
+        /// <summary>
+        /// Brings each behaviour of this tree in line with its object's activity: Awake and
+        /// OnEnable on becoming active, OnDisable (and its coroutines stopped) on becoming inactive.
+        /// </summary>
+        internal void SyncActivation()
         {
             foreach (var behaviour in m_components.OfType<MonoBehaviour>().ToArray())
             {
-                if (nowActive)
+                if (activeInHierarchy && !behaviour.m_enabled)
                 {
                     behaviour.DoAwake();
-                    behaviour.DoEnable();
+                    if (!activeInHierarchy || behaviour.m_enabled || behaviour.m_destroyed)
+                        continue;
+                    behaviour.m_enabled = true;
+                    PlayerLoop.s_behaviours.Add(behaviour);
+                    Messages.Callback(behaviour, "OnEnable");
                 }
-                else
+                else if (!activeInHierarchy && behaviour.m_enabled)
                 {
+                    behaviour.m_enabled = false;
                     behaviour.StopAllCoroutines();
                     Messages.Callback(behaviour, "OnDisable");
                 }
             }
             foreach (Transform child in transform.m_children.ToArray())
-            {
-                if (child.gameObject.m_activeSelf)
-                    child.gameObject.ActivationChanged(nowActive);
-            }
+                child.gameObject.SyncActivation();
         }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -185,8 +189,9 @@ namespace UnityEngine
             if (behaviour != null)
             {
                 behaviour.StopAllCoroutines();
-                if (activeInHierarchy)
+                if (behaviour.m_enabled)
                     Messages.Callback(behaviour, "OnDisable");
+                behaviour.m_enabled = false;
                 if (behaviour.m_awoken)
                     Messages.Callback(behaviour, "OnDestroy");
             }
