@@ -24,12 +24,6 @@ namespace UnityEngine
             set { m_gameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return m_gameObject.tag; }
-            set { m_gameObject.tag = value; }
-        }
-
         public T GetComponent<T>()
         {
             return m_gameObject.GetComponent<T>();
@@ -74,11 +68,6 @@ namespace UnityEngine
             gameObject.SyncActivation();
         }
 
-        public Transform GetChild(int index)
-        {
-            return m_children[index];
-        }
-
         /// <summary>Finds a child by name, or by a path of names such as "Bar/barElement4".</summary>
         public Transform Find(string path)
         {
@@ -103,16 +92,11 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
-
     /// <summary>
     /// The engine calls Awake, OnEnable, Start, Update, OnDisable, OnDestroy and
     /// OnApplicationPause by name, whatever their access.
     /// </summary>
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool m_awoken;
         internal bool m_enabled;

@@ -17,11 +17,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
-        }
     }
 
     public struct Color
@@ -34,11 +29,6 @@ namespace UnityEngine
             this.g = g;
             this.b = b;
             this.a = a;
-        }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
         }
     }
 
@@ -168,11 +158,6 @@ namespace UnityEngine
             Values[key] = JsonSerializer.SerializeToElement(value);
         }
 
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
         public static void DeleteAll()
         {
             Values.Clear();
@@ -183,12 +168,6 @@ namespace UnityEngine
         {
             Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(Values, new JsonSerializerOptions { WriteIndented = true }));
-        }
-
-        /// <summary>Reads the file again, as a new start of the game does.</summary>
-        internal static void Reload()
-        {
-            s_values = null;
         }
     }
 

@@ -14,13 +14,8 @@ namespace UnityEngine
         string m_error;
         string m_text = string.Empty;
 
-        public WWW(string url) : this(url, null, null)
-        {
-        }
-
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             var message = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
             if (postData != null)
                 message.Content = new ByteArrayContent(postData);
@@ -51,8 +46,6 @@ namespace UnityEngine
                 m_error = e.Message;
             }
         }
-
-        public string url { get; private set; }
 
         public bool isDone
         {
