@@ -6,16 +6,8 @@ using UnityEngine;
 /// </summary>
 public class Manager<T> : MonoBehaviour where T : MonoBehaviour
 {
-    private static T m_instance;
-
     public static T Get()
     {
-        if (m_instance == null)
-        {
-            m_instance = FindObjectOfType<T>();
-            if (m_instance == null)
-                m_instance = new GameObject(typeof(T).Name).AddComponent<T>();
-        }
-        return m_instance;
+        return Singleton<T>.Instance;
     }
 }
