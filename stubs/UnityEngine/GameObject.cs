@@ -129,11 +129,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            bool received = false;
-            foreach (var component in Components)
-                received |= Messages.Invoke(component, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            Received(Deliver(methodName, value), "SendMessage", methodName, options);
         }
 
         /// <summary>Sends the message to this object and then to each of its parents.</summary>
@@ -141,27 +137,37 @@ namespace UnityEngine
         {
             bool received = false;
             for (Transform t = transform; t != null; t = t.parent)
-                foreach (var component in t.gameObject.Components)
-                    received |= Messages.Invoke(component, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessageUpwards " + methodName + " has no receiver!");
+                received |= t.gameObject.Deliver(methodName, value);
+            Received(received, "SendMessageUpwards", methodName, options);
         }
 
         /// <summary>Sends the message to this object and every object under it.</summary>
         public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            if (!Broadcast(methodName, parameter) && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+            Received(Broadcast(methodName, parameter), "BroadcastMessage", methodName, options);
         }
 
         bool Broadcast(string methodName, object parameter)
         {
-            bool received = false;
-            foreach (var component in Components)
-                received |= Messages.Invoke(component, methodName, parameter);
+            bool received = Deliver(methodName, parameter);
             foreach (Transform child in transform.m_children.ToArray())
                 received |= child.gameObject.Broadcast(methodName, parameter);
             return received;
+        }
+
+        /// <summary>Calls the method on each component of this object that has it; false when none has.</summary>
+        bool Deliver(string methodName, object value)
+        {
+            bool received = false;
+            foreach (var component in Components)
+                received |= Messages.Invoke(component, methodName, value);
+            return received;
+        }
+
+        static void Received(bool received, string call, string methodName, SendMessageOptions options)
+        {
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError(call + " " + methodName + " has no receiver!");
         }
 
         public static GameObject FindGameObjectWithTag(string tag)
