@@ -51,7 +51,7 @@ fi
 
 # server (may still be running if only PostgreSQL was down)
 if ! healthy; then
-  (cd "$DIR" && setsid nohup node index.js >"$LOG" 2>&1 < /dev/null &)
+  (cd "$DIR" && setsid nohup node index.js &) >"$LOG" 2>&1 < /dev/null
 fi
 for _ in $(seq 1 60); do
   if healthy; then
