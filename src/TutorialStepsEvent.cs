@@ -10,7 +10,7 @@ public class TutorialStepsEvent : IAnalyticEvent
 	#region fields
 	private OnTheRunTutorialManager.TutorialType m_type;
 	/// <summary>
-	/// The step defaults to 0, which is what gets sent when no step is given.
+	/// The step sent to every service. The state-only constructor sets it to the state's value.
 	/// </summary>
 	private int m_step = 0;
 	private DevToDev.TutorialState m_state;
@@ -26,11 +26,12 @@ public class TutorialStepsEvent : IAnalyticEvent
 	}
 
 	/// <summary>
-	/// This constructor sets only the state. The step stays 0 and the type keeps its default value.
+	/// This constructor sends the state in place of a step. The type keeps its default value.
 	/// </summary>
 	public TutorialStepsEvent(DevToDev.TutorialState state)
 	{
 		m_state = state;
+		m_step = (int)state;
 	}
 
 	#region IAnalyticEvent_methods

@@ -38,6 +38,16 @@ public class AnalyticsTests : GameTest
     }
 
     [Fact]
+    public void TutorialStateIsSentToEveryServiceInPlaceOfAStep()
+    {
+        AnalyticsEventManager.Instance.EventFire(new TutorialStepsEvent(DevToDev.TutorialState.Finish));
+
+        Assert.Equal("GoogleAnalytics LogEvent: category=step action=tutorial label= value=-2", Lines[0]);
+        Assert.Equal("devtodev Tutorial: step=-2", Lines[1]);
+        Assert.StartsWith("AppMetrica ReportEvent: tutorial {step=-2, ", Lines[2]);
+    }
+
+    [Fact]
     public void NullEventReportsNothing()
     {
         AnalyticsEventManager.Instance.EventFire(null);

@@ -10,10 +10,11 @@ namespace DevToDev
         GoogleMail
     }
 
+    // Sent through Tutorial(int) in place of a step, so negative: a state never reads as a step.
     public enum TutorialState
     {
-        Start,
-        Finish
+        Start = -1,
+        Finish = -2
     }
 
     public class CustomEventParams
