@@ -37,9 +37,8 @@ public class CarPurchaseEvent : IAnalyticEvent
             Dictionary<string, object> appMetricaParams = new Dictionary<string, object>();
             appMetricaParams.Add(keyCar, CarId.ToString());
             appMetricaParams.Add(keyCurrency, Currency.ToString());
-            // float.ToString() uses the current culture, so a price of 2.5 may be sent as "2,5" on
-            // some devices.
-            appMetricaParams.Add(keyPrice, Price.ToString());
+            // The price is written in the invariant culture, so 2.5 is sent as "2.5" on every device.
+            appMetricaParams.Add(keyPrice, Price.ToString(System.Globalization.CultureInfo.InvariantCulture));
             AppMetrica.Instance.ReportEvent(EventName, appMetricaParams);
 		}
 		catch(System.Exception e)
@@ -52,7 +51,7 @@ public class CarPurchaseEvent : IAnalyticEvent
 			Dictionary<string, object> facebookParams = new Dictionary<string, object>();
             facebookParams.Add(keyCar, CarId.ToString());
             facebookParams.Add(keyCurrency, Currency.ToString());
-            facebookParams.Add(keyPrice, Price.ToString());
+            facebookParams.Add(keyPrice, Price.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			FB.AppEvents.LogEvent(EventName, null, facebookParams);
 		}
 		catch(System.Exception e)
@@ -66,10 +65,10 @@ public class CarPurchaseEvent : IAnalyticEvent
             com.adjust.sdk.AdjustEvent adjustEvent = new com.adjust.sdk.AdjustEvent(AdjustToken);
             adjustEvent.addCallbackParameter(keyCar, CarId.ToString());
             adjustEvent.addCallbackParameter(keyCurrency, Currency.ToString());
-            adjustEvent.addCallbackParameter(keyPrice, Price.ToString());
+            adjustEvent.addCallbackParameter(keyPrice, Price.ToString(System.Globalization.CultureInfo.InvariantCulture));
             adjustEvent.addPartnerParameter(keyCar, CarId.ToString());
             adjustEvent.addPartnerParameter(keyCurrency, Currency.ToString());
-            adjustEvent.addPartnerParameter(keyPrice, Price.ToString());
+            adjustEvent.addPartnerParameter(keyPrice, Price.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			com.adjust.sdk.Adjust.trackEvent(adjustEvent);
 		}
 		catch(System.Exception e)

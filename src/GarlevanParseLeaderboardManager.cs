@@ -82,7 +82,7 @@ public class GarlevanParseLeaderBoardManager : Singleton<GarlevanParseLeaderBoar
                 List<ReceivedNotification> resultList = new List<ReceivedNotification>();
 
                 var dict = Json.Deserialize(result) as Dictionary<string, object>;
-                if(dict.ContainsKey("results"))
+                if(dict != null && dict.ContainsKey("results"))
                 {
                     var giftsList = dict["results"] as List<object>;
                     if(giftsList != null)
@@ -247,7 +247,7 @@ public class GarlevanParseLeaderBoardManager : Singleton<GarlevanParseLeaderBoar
                                         Action<bool, string> resultCallback)
     {
         Debug.Log("GARLEVAN API: url: " + url);
-        var w = new WWW(url, data, headers);
+        using var w = new WWW(url, data, headers);
         yield return w;
 
         if (!string.IsNullOrEmpty(w.error))

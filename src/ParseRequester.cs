@@ -22,7 +22,7 @@ public class ParseRequester : MonoBehaviour
                                         Action<bool, string> resultCallback)
     {
         Debug.Log("GARLEVAN API: url: " + url);
-        var w = new WWW(url, data, headers);
+        using var w = new WWW(url, data, headers);
         yield return w;
 
         if (!string.IsNullOrEmpty(w.error))

@@ -178,14 +178,17 @@ public class UIGarageInfoPanel : MonoBehaviour {
 
 					parkingLotLockerXP.transform.FindChild("tfBuyFor").GetComponent<UITextField>().text = m_locale.GetLocaleString("or_buy_for"); 
 					float buyPrice = tiersBuyFor[currentSetIndex];
-					// With a price of zero or below, the buy button is not touched here and keeps
-					// its current active state.
+					// With a price of zero or below, the buy button is hidden.
 					if (buyPrice > 0f)
 					{
 						parkingLotBuyForButton.SetActive(true);
 						parkingLotBuyForButton.transform.FindChild("coin").gameObject.SetActive(false);
 						parkingLotBuyForButton.transform.FindChild("diamond").gameObject.SetActive(true);
 						parkingLotBuyForButton.transform.FindChild("tfTextfield").GetComponent<UITextField>().text = buyPrice.ToString();
+					}
+					else
+					{
+						parkingLotBuyForButton.SetActive(false);
 					}
                     
                     parkingLotLockerXP.SetActive(true);

@@ -6,10 +6,11 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient s_client = new HttpClient();
 
+        readonly HttpRequestMessage m_message;
         readonly Task m_request;
         string m_error;
         string m_text = string.Empty;
@@ -27,7 +28,14 @@ namespace UnityEngine
                         message.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
                 }
             }
+            m_message = message;
             m_request = Send(message);
+        }
+
+        // Releases the request and its body.
+        public void Dispose()
+        {
+            m_message.Dispose();
         }
 
         async Task Send(HttpRequestMessage message)
