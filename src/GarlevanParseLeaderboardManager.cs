@@ -150,8 +150,7 @@ public class GarlevanParseLeaderBoardManager : Singleton<GarlevanParseLeaderBoar
 
             if(m_giftList.Count > 0)
             {
-                FuelGiftNotification giftGarlevan = m_giftList.Dequeue();
-                SendGifts(giftGarlevan);
+                SendGifts(m_giftList.Dequeue());
             }
             else
             {

@@ -19,11 +19,6 @@ public class OnTheRunSessionsManager : Singleton<OnTheRunSessionsManager>
             m_sessionBegin = DateTime.Now;
     }
 
-    public DateTime GetCurrentSessionBegin()
-    {
-        return m_sessionBegin;
-    }
-
     public void GetSessionTimeSpan(out TimeSpan span)
     {
         span = DateTime.Now - m_sessionBegin;

@@ -14,6 +14,5 @@ public class TestSendMessageInstance : Singleton<TestSendMessageInstance>
     /// </summary>
     public void TakeSendMessage(string strname)
     {
-        string name = strname;
     }
 }

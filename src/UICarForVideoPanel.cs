@@ -22,8 +22,7 @@ public class UICarForVideoPanel : MonoBehaviour
     {
         Localizator localizator = Singleton<Localizator>.Instance;
         
-        string locString = localizator.GetLocaleString("btPlay");
-        txtBtnPlay.text = locString;
+        txtBtnPlay.text = localizator.GetLocaleString("btPlay");
 
         txtOr.text = localizator.GetLocaleString("or");
 

@@ -26,7 +26,6 @@ public class UIMoneyRemindPopup : MonoBehaviour
     /// </summary>
     public static bool CanBeShown()
     {
-		System.DateTime currentSessionBegin = OnTheRunSessionsManager.Instance.GetCurrentSessionBegin();
         System.TimeSpan sessionTimeSpan;
         OnTheRunSessionsManager.Instance.GetSessionTimeSpan(out sessionTimeSpan);
 
