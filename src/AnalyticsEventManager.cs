@@ -20,11 +20,11 @@ public class AnalyticsEventManager : Singleton<AnalyticsEventManager>
 	/// Maps the game's network enum to devtodev's enum. Any network not listed here falls back to
 	/// Facebook.
 	/// </summary>
-	public DevToDev.SocialNetwork GetNetworkType(eSocialNetwork m_network)
+	public DevToDev.SocialNetwork GetNetworkType(eSocialNetwork socialNetwork)
 	{
 		DevToDev.SocialNetwork network = DevToDev.SocialNetwork.Facebook;		
 	
-		switch(m_network)
+		switch(socialNetwork)
 		{
 		case eSocialNetwork.VK:
 			network = DevToDev.SocialNetwork.Vk;

@@ -14,10 +14,10 @@ public class OnTheRunSpinGameManager : Manager<OnTheRunSpinGameManager> {
 		Medium,
 		Precious
 	}
-	protected void SpinGameReward (SpinPrizes priceType){
+	protected void SpinGameReward (SpinPrizes prizeType){
 		int coinAmount = 100;
 
-		switch (priceType) {
+		switch (prizeType) {
 			case SpinPrizes.Little:	
 				// Random.Range with int arguments excludes the upper bound, so rnd is 1 to 4 and
 				// each of the four prizes has a 1-in-4 chance.

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UICarGarageTimer : MonoBehaviour
 {
-    private UITextField UITextField;
+    private UITextField m_textField;
 
     private PlayerPersistentData.PlayerData playerData;
     
@@ -30,9 +30,9 @@ public class UICarGarageTimer : MonoBehaviour
 
         gameObject.SetActive(true);
         
-        if(UITextField == null)
+        if(m_textField == null)
         {
-            UITextField = GetComponent<UITextField>();
+            m_textField = GetComponent<UITextField>();
         }
         StartCoroutine(StartTimer());
     }
@@ -46,7 +46,7 @@ public class UICarGarageTimer : MonoBehaviour
             if (span.TotalSeconds > 0) {
 
                 // Days are dropped, so 1 day 2 hours shows as 02:00:00.
-                UITextField.text = string.Format("{0:00}:{1:00}:{2:00}", span.Hours, span.Minutes, span.Seconds);
+                m_textField.text = string.Format("{0:00}:{1:00}:{2:00}", span.Hours, span.Minutes, span.Seconds);
                 yield return new WaitForSeconds(1);
             }
         }
