@@ -436,8 +436,7 @@ public class UIGarageInfoPanel : MonoBehaviour {
             // The achievement fires only when all four stats exactly equal their maxima after this
             // purchase.
             int statMaxedOutCount = 0;
-            int count = 4;
-            for(int i = 0; i < count; i++)
+            for(int i = 0; i < infoBarNum; i++)
             {
                 PlayerGameData gameData = m_garage.CurrentGameData;
 
@@ -473,7 +472,7 @@ public class UIGarageInfoPanel : MonoBehaviour {
                 }
             }
 
-            if (statMaxedOutCount == count)
+            if (statMaxedOutCount == infoBarNum)
             {
                 // lets put here the achievement for maxing out the cars
                 Singleton<OnTheRunAchievements>.Instance.AchievementEvent(eAchievementType.MAX_OUT_CAR);
