@@ -7,9 +7,6 @@ using System.Collections.Generic;
 public class UnlockSpecialVehicleEvent : IAnalyticEvent
 {
 	#region fields
-	/// <summary>
-	/// TrasformType is used exactly as it is spelled in TruckBehaviour.
-	/// </summary>
 	private TruckBehaviour.TrasformType m_vehicleType;
 	#endregion //fields
 	#region properties
